@@ -34,7 +34,7 @@ public class SoundEngine : MonoBehaviour {
 	public void PlayOuchSound(){
 		// Ouches are suppressed once the dying sound has started, so they cannot cut it off.
 		if (!m_played_santa_is_dying) {
-			int l_random_num = UnityEngine.Random.Range (0, 3);
+			int l_random_num = UnityEngine.Random.Range (0, m_ouches.Length);
 			AudioClip l_random_clip = m_ouches [l_random_num];
 			audio.clip = l_random_clip;
 			audio.loop = false;

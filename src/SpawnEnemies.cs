@@ -761,9 +761,7 @@ public partial class SpawnEnemies : MonoBehaviour
             {
                 if (m_enemy_list != null && m_enemy_list.Count > 0)
                 {
-                    // The upper bound is excluded, so only the first two of the m_laughs entries
-                    // are ever chosen.
-                    int index = Random.Range(0, 2);
+                    int index = Random.Range(0, m_laughs.Length);
                     AudioClip clip = m_laughs[index];
 
                     audio.clip = clip;
