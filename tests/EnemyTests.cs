@@ -9,19 +9,25 @@ public class EnemyTests : Play
     public void WithNoTapsLivesAreLostOneAtATimeAsEnemiesReachTheEars()
     {
         Engine.Load("MainGame");
-        StepUntil(() => Output.Contains("Life: 6"), 5000);
+        StepUntil(() => Array.FindAll(Lines, l_line => l_line == "sound: santa drop elf").Length >= 4, 5000);
+        // Each enemy at an ear plays the drop and an ouch and costs one life; two may come in one frame.
         string[] l_lines = Lines;
-        int l_life = 10;
+        int l_life = 10, l_hits = 0;
         for (int i = 0; i < l_lines.Length; i++)
         {
-            if (l_lines[i].StartsWith("Life: ") && l_lines[i] != "Life: 10")
+            if (l_lines[i] == "sound: santa drop elf")
             {
-                Assert.Equal("Life: " + --l_life, l_lines[i]);
-                Assert.Equal("sound: santa drop elf", l_lines[i - 2]);
-                Assert.StartsWith("sound: ouch ", l_lines[i - 1]);
+                l_hits++;
+                Assert.StartsWith("sound: ouch ", l_lines[i + 1]);
+            }
+            else if (l_lines[i].StartsWith("Life: ") && l_lines[i] != "Life: 10")
+            {
+                l_life -= l_hits;
+                l_hits = 0;
+                Assert.Equal("Life: " + l_life, l_lines[i]);
             }
         }
-        Assert.Equal(6, l_life);
+        Assert.True(l_life <= 6);
         Assert.Contains("sound: enemy climb", l_lines);
     }
 

@@ -36,7 +36,10 @@ public class MainGameTests : Play
         Run("tap 400 10", "wait 110");
         Assert.DoesNotContain("Score: 1", Lines);
 
-        GameObject l_tapped = Tagged("Enemy")[0];
+        // Tapped where no other enemy stands, so that the tap finds this one.
+        GameObject l_tapped = null;
+        StepUntil(() => (l_tapped = Tagged("Enemy").Find(l_enemy => Tagged("Enemy").TrueForAll(l_other => l_other == l_enemy
+            || Math.Abs(l_other.transform.position.x - l_enemy.transform.position.x) > 1))) != null, 2000);
         TapOn(l_tapped);
         Assert.Contains("sound: enemy dead", Lines);
         Run("wait 110");
