@@ -9,7 +9,7 @@ public class EnemyTests : Play
     public void WithNoTapsLivesAreLostOneAtATimeAsEnemiesReachTheEars()
     {
         Engine.Load("MainGame");
-        StepUntil(() => Array.FindAll(Lines, l_line => l_line == "sound: santa drop elf").Length >= 4, 5000);
+        StepUntil(() => Count("sound: santa drop elf") >= 4, 5000);
         // Each enemy at an ear plays the drop and an ouch and costs one life; two may come in one frame.
         string[] l_lines = Lines;
         int l_life = 10, l_hits = 0;

@@ -38,8 +38,13 @@ public class MainGameTests : Play
 
         // Tapped where no other enemy stands, so that the tap finds this one.
         GameObject l_tapped = null;
-        StepUntil(() => (l_tapped = Tagged("Enemy").Find(l_enemy => Tagged("Enemy").TrueForAll(l_other => l_other == l_enemy
-            || Math.Abs(l_other.transform.position.x - l_enemy.transform.position.x) > 1))) != null, 2000);
+        StepUntil(() =>
+        {
+            List<GameObject> l_enemies = Tagged("Enemy");
+            l_tapped = l_enemies.Find(l_enemy => l_enemies.TrueForAll(l_other => l_other == l_enemy
+                || Math.Abs(l_other.transform.position.x - l_enemy.transform.position.x) > 1));
+            return l_tapped != null;
+        }, 2000);
         TapOn(l_tapped);
         Assert.Contains("sound: enemy dead", Lines);
         Run("wait 110");
@@ -78,7 +83,7 @@ public class MainGameTests : Play
         Assert.Contains("sound: present pressed", Lines);
         Run("wait 110");
         Assert.All(l_enemies, l_enemy => Assert.True(l_enemy == null));
-        int l_killed = Array.FindAll(Lines, l_line => l_line == "sound: enemy dead").Length;
+        int l_killed = Count("sound: enemy dead");
         Assert.True(l_killed >= l_enemies.Count);
         Assert.Contains("Score: " + l_killed, Lines);
         Assert.DoesNotContain("Score: " + (l_killed + 1), Lines);

@@ -30,6 +30,11 @@ public abstract class Play : IDisposable
 
     protected string[] Lines { get { return Output.Split(Environment.NewLine); } }
 
+    protected int Count(string a_line)
+    {
+        return Array.FindAll(Lines, l_line => l_line == a_line).Length;
+    }
+
     protected static void Run(params string[] a_commands)
     {
         foreach (string l_command in a_commands)
