@@ -44,10 +44,10 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The character (the face) stands in the middle as a solid block with an ear at each side,
-    /// so that enemies from the side spawns stay outside the ears and hop toward them; beside the
-    /// block a path climbs from the ground into each ear, with a low path trigger at its foot that
-    /// each hop leaves and enters. The present falls from above the block.
+    /// The character (the face) stands in the middle; its ears are the play area's left and right
+    /// boundaries, so enemies from the side spawns land between them and hop toward the nearer one.
+    /// By each side wall a path climbs from the ground into the ear, with a low path trigger at its
+    /// foot that each hop against the wall leaves and enters. The present falls from above the face.
     /// </summary>
     static void MainGame()
     {
@@ -57,7 +57,7 @@ public static class Scenes
         Box(Make("RightWall", 8.5f, 0), 1, 12, false);
         GameObject l_ceiling = Box(Make("Ceiling", 0, 5.5f), 20, 1, false);
 
-        GameObject l_face = Picture(Box(Make("Face", 0, -1.75f), 3, 4.5f, false), 3, 4.5f);
+        GameObject l_face = Picture(Make("Face", 0, -1.75f), 3, 4.5f);
         l_face.AddComponent<AnimControllerDeath>();
         l_face.AddComponent<Animator>().OnPlay("AnimSantaDeath", (60, "StartFadeInAnim"));
         GameObject l_salio = Picture(Make("Salio", 0, -1.5f), 2, 1);
@@ -72,8 +72,8 @@ public static class Scenes
             .OnPlay("AnimFinishGame", (60, "showHighScoreScreen"));
         GameObject l_finished = Picture(Make("Finished", 0, 0), 8, 3);
 
-        GameObject l_left_ear = Ear("LeftEar", -1.5f, -1.9f);
-        GameObject l_right_ear = Ear("RightEar", 1.5f, 1.9f);
+        GameObject l_left_ear = Ear("LeftEar", -7.5f, -7.5f);
+        GameObject l_right_ear = Ear("RightEar", 7.5f, 7.5f);
 
         GameObject l_sound_engine = Make("SoundEngine", 0, 0, "SoundEngine");
         Audio(l_sound_engine, null);
@@ -111,8 +111,8 @@ public static class Scenes
         l_spawner.m_head = l_head;
         l_spawner.m_fadeInAnim = l_fade;
         l_spawner.m_finished = l_finished;
-        l_spawner.m_keri_left = Keri("KeriLeft", -1.5f);
-        l_spawner.m_keri_right = Keri("KeriRight", 1.5f);
+        l_spawner.m_keri_left = Keri("KeriLeft", -7.5f);
+        l_spawner.m_keri_right = Keri("KeriRight", 7.5f);
         l_spawner.m_face = l_face;
         l_spawner.m_salio = l_salio;
         l_spawner.m_enemy = l_enemy;
@@ -121,10 +121,10 @@ public static class Scenes
         l_spawner.m_right_boundary = l_right_ear;
         l_spawner.m_ground = l_ground;
         l_spawner.m_celling = l_ceiling;
-        l_spawner.m_left_top_spawn = Make("LeftTopSpawn", -7, 0);
-        l_spawner.m_left_bottom_spawn = Make("LeftBottomSpawn", -7, -3);
-        l_spawner.m_right_top_spawn = Make("RightTopSpawn", 7, 0);
-        l_spawner.m_right_bottom_spawn = Make("RightBottomSpawn", 7, -3);
+        l_spawner.m_left_top_spawn = Make("LeftTopSpawn", -6.5f, 0);
+        l_spawner.m_left_bottom_spawn = Make("LeftBottomSpawn", -6.5f, -3);
+        l_spawner.m_right_top_spawn = Make("RightTopSpawn", 6.5f, 0);
+        l_spawner.m_right_bottom_spawn = Make("RightBottomSpawn", 6.5f, -3);
         l_spawner.m_middle_top_spawn = Make("MiddleTopSpawn", 0, 4);
         l_spawner.m_laughs = new AudioClip[] { Clip("laugh 1"), Clip("laugh 2"), Clip("laugh 3") };
         l_spawner.m_sound_santa_drop_elf = Clip("santa drop elf");

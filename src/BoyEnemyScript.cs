@@ -133,9 +133,9 @@ public class BoyEnemyScript : MonoBehaviour {
 			m_is_preparing_to_jump = true;
 			if(l_left_dist > l_right_dist){
 				// right ear is closer
-				jumpLeftOrRight(false);
-			}else{
 				jumpLeftOrRight(true);
+			}else{
+				jumpLeftOrRight(false);
 			}
 		}
 	}

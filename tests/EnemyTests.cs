@@ -52,7 +52,7 @@ public class EnemyTests : Play
                 {
                     float l_nearer = Math.Abs(l_position.x - l_left_ear) < Math.Abs(l_position.x - l_right_ear) ? l_left_ear : l_right_ear;
                     int l_force = Math.Min(7, 3 + Spawner().DifficultyLevel);
-                    Assert.Equal((Math.Sign(l_nearer - l_position.x) * l_force, l_force), (l_speed.x, l_speed.y));
+                    Assert.Equal(((l_nearer == l_right_ear ? 1 : -1) * l_force, l_force), (l_speed.x, l_speed.y));
                     l_jumps++;
                 }
                 // Its first Update compares with the origin, so facing is checked from the next on.
