@@ -73,9 +73,8 @@ public class StartMenuLogic : MonoBehaviour
             {
                 fingerCount++;
 
-                // Raycasting with a zero direction tests only the colliders under the first touch
-                // point.
-                hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position), Vector2.zero);
+                // Raycasting with a zero direction tests only the colliders under the touch point.
+                hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
             }
             if (touch.phase == TouchPhase.Ended)
             {
