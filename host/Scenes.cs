@@ -72,8 +72,8 @@ public static class Scenes
             .OnPlay("AnimFinishGame", (60, "showHighScoreScreen"));
         GameObject l_finished = Picture(Make("Finished", 0, 0), 8, 3);
 
-        GameObject l_left_ear = Ear("LeftEar", -7.5f, -7.5f);
-        GameObject l_right_ear = Ear("RightEar", 7.5f, 7.5f);
+        GameObject l_left_ear = Ear("LeftEar", -7.5f);
+        GameObject l_right_ear = Ear("RightEar", 7.5f);
 
         GameObject l_sound_engine = Make("SoundEngine", 0, 0, "SoundEngine");
         Audio(l_sound_engine, null);
@@ -132,18 +132,18 @@ public static class Scenes
         l_spawner.m_myGuiSkin = new GUISkin();
     }
 
-    /// <summary>An ear (a life door) with the path that climbs into it from the ground.</summary>
-    static GameObject Ear(string a_name, float a_x, float a_foot_x)
+    /// <summary>An ear (a life door) with the path that climbs straight up into it from the ground.</summary>
+    static GameObject Ear(string a_name, float a_x)
     {
         GameObject l_ear = Box(Make(a_name, a_x, 0, "LifeDoor"), 1, 1, true);
-        PathDefinition l_path = Make(a_name + "Path", a_foot_x, -1.5f).AddComponent<PathDefinition>();
+        PathDefinition l_path = Make(a_name + "Path", a_x, -1.5f).AddComponent<PathDefinition>();
         l_path.Points = new Transform[]
         {
-            Make(a_name + "PathFoot", a_foot_x, -3.6f).transform,
-            Make(a_name + "PathMiddle", a_foot_x, -1.5f).transform,
+            Make(a_name + "PathFoot", a_x, -3.6f).transform,
+            Make(a_name + "PathMiddle", a_x, -1.5f).transform,
             Make(a_name + "PathTop", a_x, 0).transform
         };
-        GameObject l_trigger = Box(Make(a_name + "PathTrigger", a_foot_x, -3.75f), 1.2f, 0.5f, true);
+        GameObject l_trigger = Box(Make(a_name + "PathTrigger", a_x, -3.75f), 1.2f, 0.5f, true);
         l_trigger.AddComponent<PathTrigger>().m_path = l_path.gameObject;
         return l_ear;
     }
