@@ -107,7 +107,7 @@ public class StartMenuLogic : MonoBehaviour
                 {
                     // The splash is placed at Input.mousePosition, not at the touch position.
                     Vector2 temp_vect = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    GameObject result = (GameObject)Instantiate(m_splash, temp_vect, Quaternion.identity);
+                    Instantiate(m_splash, temp_vect, Quaternion.identity);
                 }
                 m_touch_was_handled = true;
             }
