@@ -321,7 +321,7 @@ public class BoyEnemyScript : MonoBehaviour {
 	}
 	
 	private float getClimbingAnimationSpeed(){
-		return 200f + ((float)m_spawner_script.DifficultyLevel)*10;
+		return 200f + m_spawner_script.DifficultyLevel*10;
 	}
 	
 	private void fixAnimationState(){
