@@ -486,8 +486,7 @@ public partial class SpawnEnemies : MonoBehaviour
 
                         }
                         // Random.Range with int arguments excludes the upper bound, so this yields
-                        // only 1. The same applies to (1, 1) and (1, 2) below, so every variant
-                        // suffix is always 1.
+                        // 1 or 2, while (1, 1) and (1, 2) below always yield 1.
                         int number = Random.Range(1, 3);
                         m_face.GetComponent<Animator>().Play("AnimFaceSecondPen" + number);
 
